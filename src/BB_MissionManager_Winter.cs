@@ -128,14 +128,14 @@ public void PiecePlaced()
 
 
 /// <summary>
-/// Stores 3 stars under "LevelStars1_{bridge}_{level}" and adds 500 to "money". A next level whose
+/// Stores 3 stars under "LevelStars1_{bridge}_{level}" and adds 500 to "Score". A next level whose
 /// stored value is 4 is set to 0 here, and 0 is the value it is opened with.
 /// </summary>
 void Win()
     {
     //Сохраняем победу и увеличиваем кошелёк 
     PlayerPrefs.SetInt("LevelStars" + 1 + "_" + CurrentBridge + "_" + CurrentLevel, 3);
-    PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + 500);
+    PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 500);
 
     //Открываем следующий мост, если он заблокирован
     if (PlayerPrefs.HasKey("LevelStars" + 1 + "_" + CurrentBridge + "_" + (CurrentLevel + 1)))
