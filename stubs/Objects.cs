@@ -22,7 +22,8 @@ namespace UnityEngine
 			GameObject copy = original.Clone(null, map);
 			foreach (Object o in map.Values)
 			{
-				for (Type t = o.GetType(); o is Component && !(o is Transform) && t != typeof(Component); t = t.BaseType)
+				if (!(o is Component) || o is Transform) continue;
+				for (Type t = o.GetType(); t != typeof(Component); t = t.BaseType)
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
@@ -189,11 +190,7 @@ namespace UnityEngine
 
 		internal List<Transform> children = new List<Transform>();
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		Vector3 lossyScale
 		{
@@ -223,8 +220,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		internal Vector3 TransformPoint(Vector3 local)
 		{
