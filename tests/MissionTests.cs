@@ -79,13 +79,20 @@ public class MissionTests : Scene
 		Assert.False(t1.activeSelf);
 	}
 
+	/// <summary>The plain location's bridge 0, level 0, started.</summary>
+	BB_MissionManager Plain(out BB_HookPosition hp)
+	{
+		BB_MissionManager mm = Mission<BB_MissionManager>(27, 0.5f, Vector3.zero, new Vector3(4, 2, 4));
+		hp = Hook<BB_GrabPiece>(mm);
+		Run(0.02f);
+		return mm;
+	}
+
 	[Fact]
 	public void PlainMissionWonThroughItsPiecesPaysTheMenusWallet()
 	{
 		PlayerPrefs.SetInt("Score", 100);
-		BB_MissionManager mm = Mission<BB_MissionManager>(27, 0.5f, Vector3.zero, new Vector3(4, 2, 4));
-		BB_HookPosition hp = Hook<BB_GrabPiece>(mm);
-		Run(0.02f);
+		BB_MissionManager mm = Plain(out BB_HookPosition hp);
 		CheckFirstTarget(mm.SinglePiece);
 		Near(new Vector3(10, 18, 0), mm.SinglePiece.transform.position);
 		Carry(mm, t0, () => hp.Offset, 2);
@@ -109,9 +116,7 @@ public class MissionTests : Scene
 	public void PlainWinOpensAStoredNextLevel()
 	{
 		PlayerPrefs.SetInt("LevelStars0_0_1", 4);
-		BB_MissionManager mm = Mission<BB_MissionManager>(27, 0.5f, Vector3.zero, new Vector3(4, 2, 4));
-		BB_HookPosition hp = Hook<BB_GrabPiece>(mm);
-		Run(0.02f);
+		BB_MissionManager mm = Plain(out BB_HookPosition hp);
 		Carry(mm, t0, () => hp.Offset, 2);
 		Carry(mm, t1, () => hp.Offset, 2);
 		Assert.Equal(0, PlayerPrefs.GetInt("LevelStars0_0_1"));
