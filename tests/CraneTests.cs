@@ -7,7 +7,7 @@ public class CraneTests : Scene
 	static GameObject Box(Vector3 position, int layer)
 	{
 		GameObject go = Make("Box", null, position);
-		Add<Collider>(go);
+		go.AddComponent<Collider>();
 		go.layer = layer;
 		return go;
 	}
@@ -16,7 +16,7 @@ public class CraneTests : Scene
 	public void TowerCraneTravelsTurnsAndKeepsItsHookInRange()
 	{
 		GameObject tower = Make("Tower", null, new Vector3(0, 50, 400));
-		BB_TowerCraneControls tcc = Add<BB_TowerCraneControls>(tower);
+		BB_TowerCraneControls tcc = tower.AddComponent<BB_TowerCraneControls>();
 		tcc.TowerBase = Make("TowerBase", tower.transform);
 		tcc.HookBase = Make("HookBase", tower.transform);
 		tcc.Hook = Make("Hook", tower.transform, new Vector3(0, 20, 400));
@@ -46,15 +46,15 @@ public class CraneTests : Scene
 	public void DerrickCraneTravelsToItsLimitAndScrollsItsTracks()
 	{
 		GameObject derrick = Make("Derrick", null, new Vector3(50, 0, 0));
-		BB_DerekCraneControls dcc = Add<BB_DerekCraneControls>(derrick);
+		BB_DerekCraneControls dcc = derrick.AddComponent<BB_DerekCraneControls>();
 		dcc.x_limit_Min = 45;
 		dcc.x_limit_Max = 50;
 		dcc.Hook = Make("Hook", derrick.transform, new Vector3(50, 15, 0));
 		dcc.Wheels = new GameObject[] { Make("Wheel", derrick.transform) };
 		dcc.TracksRight = new GameObject[] { Make("Right", derrick.transform) };
 		dcc.TracksLeft = new GameObject[] { Make("Left", derrick.transform) };
-		Add<MeshRenderer>(dcc.TracksRight[0]);
-		Add<MeshRenderer>(dcc.TracksLeft[0]);
+		dcc.TracksRight[0].AddComponent<MeshRenderer>();
+		dcc.TracksLeft[0].AddComponent<MeshRenderer>();
 		Hold("Moving", 1, 1);
 		Assert.Equal(49, derrick.transform.position.x, 2);
 		Assert.Equal(40, dcc.Wheels[0].transform.rotation.eulerAngles.z, 2);
@@ -72,11 +72,11 @@ public class CraneTests : Scene
 	public void HookFollowsItsCableWithinLimitsAndRisesOverPlacedPieces()
 	{
 		GameObject tip = Make("Tip", null, new Vector3(0, 40, 0));
-		BB_HookPosition hook = Add<BB_HookPosition>(Make("Hook", null, new Vector3(0, 30, 0)));
+		BB_HookPosition hook = Make("Hook", null, new Vector3(0, 30, 0)).AddComponent<BB_HookPosition>();
 		hook.CopySource = tip.transform;
-		BB_TrosScaler rope = Add<BB_TrosScaler>(Make("Rope", tip.transform, new Vector3(0, 40, 0)));
+		BB_TrosScaler rope = Make("Rope", tip.transform, new Vector3(0, 40, 0)).AddComponent<BB_TrosScaler>();
 		rope.Hook = hook.gameObject;
-		BB_DerekCraneTrosScaler derrickRope = Add<BB_DerekCraneTrosScaler>(Make("DerrickRope", null, new Vector3(0, 32, 0)));
+		BB_DerekCraneTrosScaler derrickRope = Make("DerrickRope", null, new Vector3(0, 32, 0)).AddComponent<BB_DerekCraneTrosScaler>();
 		derrickRope.Hook = hook.gameObject;
 		tip.transform.position = new Vector3(5, 40, 0);
 		Run(0.02f);
@@ -96,7 +96,7 @@ public class CraneTests : Scene
 	[Fact]
 	public void CarCraneTurnsItsBaseAndStopsItsArmAtTheLimits()
 	{
-		BB_CarCraneRotation crane = Add<BB_CarCraneRotation>(Make("CarCrane"));
+		BB_CarCraneRotation crane = Make("CarCrane").AddComponent<BB_CarCraneRotation>();
 		crane.BaseOfCrane = Make("Base", crane.transform).transform;
 		crane.ArmOfCrane = Make("Arm", crane.BaseOfCrane).transform;
 		Hold("Horizontal2", 1, 1);
@@ -110,7 +110,7 @@ public class CraneTests : Scene
 	[Fact]
 	public void CameraCyclesThroughItsAnchors()
 	{
-		BB_CameraSwitcher switcher = Add<BB_CameraSwitcher>(Make("Switcher"));
+		BB_CameraSwitcher switcher = Make("Switcher").AddComponent<BB_CameraSwitcher>();
 		switcher.Camer = Make("Camera");
 		switcher.CameraPositions = new Transform[3];
 		for (int i = 0; i < 3; i++) switcher.CameraPositions[i] = Make("Anchor", null, new Vector3(i, 10, 0)).transform;
@@ -128,7 +128,7 @@ public class CraneTests : Scene
 	public void BuildingCraneMovesEachPartWithinItsLimits()
 	{
 		GameObject crane = Make("BuildingCrane");
-		BuildingCraneControl bcc = Add<BuildingCraneControl>(crane);
+		BuildingCraneControl bcc = crane.AddComponent<BuildingCraneControl>();
 		bcc.baseCrane = Make("Base", crane.transform);
 		bcc.platformCrane = Make("Platform", bcc.baseCrane.transform);
 		bcc.hookBase = Make("HookBase", bcc.platformCrane.transform);
@@ -166,15 +166,15 @@ public class CraneTests : Scene
 	public void BucketFillsOnlyInADiggingPlace()
 	{
 		GameObject digger = Make("Digger");
-		Add<Main>(digger);
-		Bucket bucket = Add<Bucket>(Make("Bucket", digger.transform));
-		Add<Collider>(bucket.gameObject);
+		digger.AddComponent<Main>();
+		Bucket bucket = Make("Bucket", digger.transform).AddComponent<Bucket>();
+		bucket.gameObject.AddComponent<Collider>();
 		bucket.ground_model = Make("Ground", bucket.transform);
 		bucket.ground_model.SetActive(false);
 		GameObject water = Make("Water", null, new Vector3(0, 0, 10));
-		Add<Collider>(water).isTrigger = true;
+		water.AddComponent<Collider>().isTrigger = true;
 		GameObject place = Make("Place", null, new Vector3(0, 0, 20));
-		Add<Collider>(place).isTrigger = true;
+		place.AddComponent<Collider>().isTrigger = true;
 		place.tag = "DiggingPlace";
 		digger.transform.position = new Vector3(0, 0, 10);
 		Run(0.1f);

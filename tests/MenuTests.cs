@@ -11,13 +11,13 @@ public class MenuTests : Scene
 	{
 		PlayerPrefs.SetInt("Score", score);
 		GameObject services = Make("Services");
-		Add<GBNHZshow>(services);
-		Add<LANRIDORFlurry>(services);
+		services.AddComponent<GBNHZshow>();
+		services.AddComponent<LANRIDORFlurry>();
 		Engine.MakePrefab(services);
-		Add<BB_Initializer>(Make("Initializer")).prefabsToInitialize = new GameObject[] { services };
+		Make("Initializer").AddComponent<BB_Initializer>().prefabsToInitialize = new GameObject[] { services };
 		BB_menu menu = Menu();
-		menu.Bars = new Image[] { Add<Image>(Make("Bar")) };
-		menu.UpgradeCostText = new Text[] { Add<Text>(Make("Cost")) };
+		menu.Bars = new Image[] { Make("Bar").AddComponent<Image>() };
+		menu.UpgradeCostText = new Text[] { Make("Cost").AddComponent<Text>() };
 		menu.UpgradeCostIcon = new GameObject[] { Make("Icon") };
 		return menu;
 	}
@@ -54,12 +54,12 @@ public class MenuTests : Scene
 	{
 		BB_menu menu = StartMenu(1000);
 		menu.ButtonBuyColor = new GameObject[12];
-		for (int i = 0; i < 12; i++) menu.ButtonBuyColor[i] = Add<RectTransform>(Make("Colour", Make("Slot").transform)).gameObject;
+		for (int i = 0; i < 12; i++) menu.ButtonBuyColor[i] = Make("Colour", Make("Slot").transform).AddComponent<RectTransform>().gameObject;
 		menu.ColorMarks = new RectTransform[3];
-		for (int i = 0; i < 3; i++) menu.ColorMarks[i] = Add<RectTransform>(Make("Mark"));
-		ColorizeVehicle vehicle = Add<ColorizeVehicle>(Make("Truck"));
+		for (int i = 0; i < 3; i++) menu.ColorMarks[i] = Make("Mark").AddComponent<RectTransform>();
+		ColorizeVehicle vehicle = Make("Truck").AddComponent<ColorizeVehicle>();
 		vehicle.vehicle_id = 2;
-		vehicle.renderers = new Renderer[] { Add<MeshRenderer>(vehicle.gameObject) };
+		vehicle.renderers = new Renderer[] { vehicle.gameObject.AddComponent<MeshRenderer>() };
 		vehicle.colors = new Color[] { Color.white, new Color(1, 0, 0), Color.grey, new Color(0, 0, 1) };
 		Run(0.02f);
 		Assert.Same(menu.ButtonBuyColor[8].transform.parent, menu.ColorMarks[2].parent);
@@ -74,7 +74,7 @@ public class MenuTests : Scene
 		menu.BTN_BuyColor(10);
 		Assert.Equal(250, menu.money);
 		Assert.False(PlayerPrefs.HasKey("ColorBought_id=10"));
-		Image image = Add<Image>(Make("Button"));
+		Image image = Make("Button").AddComponent<Image>();
 		menu.BTN_ColorizeGrey(image);
 		Assert.Equal(Color.grey, image.color);
 		menu.BTN_ColorizeWhite(image);
@@ -85,8 +85,8 @@ public class MenuTests : Scene
 	public void LevelListOpensLevelsUpToOnePastTheLastEnded()
 	{
 		BB_menu menu = StartMenu(0);
-		Text label = Add<Text>(Make("Difficulty"));
-		Add<ChooseText>(label.gameObject);
+		Text label = Make("Difficulty").AddComponent<Text>();
+		label.gameObject.AddComponent<ChooseText>();
 		menu.Stars = new Sprite[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
 		menu.Open = new Sprite();
 		menu.Locked = new Sprite();
@@ -94,8 +94,8 @@ public class MenuTests : Scene
 		for (int i = 0; i < 5; i++)
 		{
 			menu.UI_Levels[i] = Make("Level" + i);
-			Add<Image>(menu.UI_Levels[i]);
-			Add<Image>(Make("Image", menu.UI_Levels[i].transform));
+			menu.UI_Levels[i].AddComponent<Image>();
+			Make("Image", menu.UI_Levels[i].transform).AddComponent<Image>();
 			Make("Text", menu.UI_Levels[i].transform);
 		}
 		PlayerPrefs.SetInt("LevelEnded1", 1);

@@ -20,7 +20,7 @@ public class MissionTests : Scene
 		t0 = Piece("T0", bridge.transform, new Vector3(10, height, 14), meshCenter, meshSize, new Vector3(4, 1, 4));
 		t1 = Piece("T1", bridge.transform, new Vector3(10, height, 18), meshCenter, meshSize, new Vector3(4, 1, 4));
 		bridge.SetActive(false);
-		dynamic mm = Add<T>(Make("Mission"));
+		dynamic mm = Make("Mission").AddComponent<T>();
 		mm.Mission_0_0 = new GameObject[] { t0, t1 };
 		mm.CraneSpawnPoints = new Transform[spawns];
 		for (int i = 0; i < spawns; i++) mm.CraneSpawnPoints[i] = Make("Spawn", null, new Vector3(10, 0, 0)).transform;
@@ -38,10 +38,10 @@ public class MissionTests : Scene
 		mover = Make("Tip", crane.transform, new Vector3(0, 22, 0)).transform;
 		above = 2;
 		GameObject hook = Make("Hook", null, new Vector3(0, 20, 0));
-		Add<Collider>(hook).isTrigger = true;
-		dynamic grab = Add<T>(hook);
+		hook.AddComponent<Collider>().isTrigger = true;
+		dynamic grab = hook.AddComponent<T>();
 		grab.MM = mm;
-		grab.BBH = Add<BB_HookPosition>(hook);
+		grab.BBH = hook.AddComponent<BB_HookPosition>();
 		grab.BBH.CopySource = mover;
 		return grab.BBH;
 	}
@@ -155,17 +155,17 @@ public class MissionTests : Scene
 		mm.Barge = Make("Barge", null, new Vector3(0, 7, 0));
 		mm.StrangeCrane = Make("Derrick", null, new Vector3(30, 5, 0));
 		mm.StrangeCrane.SetActive(false);
-		mm.BB_DCC = Add<BB_DerekCraneControls>(mm.StrangeCrane);
+		mm.BB_DCC = mm.StrangeCrane.AddComponent<BB_DerekCraneControls>();
 		mm.BB_DCC.Wheels = mm.BB_DCC.TracksLeft = mm.BB_DCC.TracksRight = new GameObject[0];
 		mm.BB_DCC.Hook = Make("DerrickHook", null, new Vector3(30, 20, 0));
-		Add<Collider>(mm.BB_DCC.Hook).isTrigger = true;
-		BB_GrabPiece_Islands grab = Add<BB_GrabPiece_Islands>(mm.BB_DCC.Hook);
+		mm.BB_DCC.Hook.AddComponent<Collider>().isTrigger = true;
+		BB_GrabPiece_Islands grab = mm.BB_DCC.Hook.AddComponent<BB_GrabPiece_Islands>();
 		grab.MM = mm;
 		grab.BB_DCC = mm.BB_DCC;
-		grab.BB_TCC = Add<BB_TowerCraneControls>(crane);
+		grab.BB_TCC = crane.AddComponent<BB_TowerCraneControls>();
 		grab.CameraPlaceChildren = Make("CameraPlace", grab.transform).transform;
 		mm.DerekCameraButton = Make("DerrickButton");
-		mm.TowerCraneJoystick = Add<RectTransform>(Make("Joystick"));
+		mm.TowerCraneJoystick = Make("Joystick").AddComponent<RectTransform>();
 		mm.CameraDerekDefault = Make("CameraDerrick", null, new Vector3(5, 5, 5)).transform;
 		mm.Camer = Make("Camera");
 		mover = grab.transform;

@@ -25,18 +25,13 @@ public abstract class Scene
 		return go;
 	}
 
-	protected static T Add<T>(GameObject go) where T : Component, new()
-	{
-		return go.AddComponent<T>();
-	}
-
 	/// <summary>A bridge piece: a box collider of that size, with the mesh bounds and a renderer.</summary>
 	protected static GameObject Piece(string name, Transform parent, Vector3 position, Vector3 meshCenter, Vector3 meshSize, Vector3 size)
 	{
 		GameObject go = Make(name, parent, position);
-		Add<MeshFilter>(go).mesh = new Mesh { bounds = new Bounds(meshCenter, meshSize) };
-		Add<MeshRenderer>(go).sharedMaterial = new Material(null);
-		Add<Collider>(go).size = size;
+		go.AddComponent<MeshFilter>().mesh = new Mesh { bounds = new Bounds(meshCenter, meshSize) };
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material(null);
+		go.AddComponent<Collider>().size = size;
 		return go;
 	}
 
@@ -48,13 +43,13 @@ public abstract class Scene
 	/// <summary>A menu that shows the wallet, with no bars, colours or levels.</summary>
 	protected static BB_menu Menu()
 	{
-		BB_menu menu = Add<BB_menu>(Make("Menu"));
+		BB_menu menu = Make("Menu").AddComponent<BB_menu>();
 		menu.Bars = new UnityEngine.UI.Image[0];
 		menu.ButtonBuyColor = new GameObject[0];
 		menu.ColorMarks = new RectTransform[0];
-		menu.moneyText = Add<UnityEngine.UI.Text>(Make("Money"));
+		menu.moneyText = Make("Money").AddComponent<UnityEngine.UI.Text>();
 		menu.MoneyText = Make("Money2");
-		Add<UnityEngine.UI.Text>(menu.MoneyText);
+		menu.MoneyText.AddComponent<UnityEngine.UI.Text>();
 		return menu;
 	}
 

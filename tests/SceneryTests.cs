@@ -15,11 +15,11 @@ public class SceneryTests : Scene
 		for (int i = 0; i < 5; i++) parts[i] = Make("Part" + i);
 		for (int i = 0; i < 3; i++) (cables[i] = Make("Cable" + i)).SetActive(false);
 		parts[0].SetActive(false);
-		BB_BridgeDisabler disabler = Add<BB_BridgeDisabler>(Make("Bridges"));
+		BB_BridgeDisabler disabler = Make("Bridges").AddComponent<BB_BridgeDisabler>();
 		disabler.BridgeParts = parts;
 		disabler.BridgeNames = new[] { "LevelStars0_0_0", "LevelStars0_0_1", "LevelStars0_0_2", "LevelStars0_0_3", "LevelStars0_0_4" };
 		disabler.BridgeLengths = new int[0];
-		BB_CabelsEnabler enabler = Add<BB_CabelsEnabler>(disabler.gameObject);
+		BB_CabelsEnabler enabler = disabler.gameObject.AddComponent<BB_CabelsEnabler>();
 		enabler.Cabels = cables;
 		enabler.BridgePartsReqsForCabels = new[] { "LevelStars0_0_0", "LevelStars0_0_1", "LevelStars0_0_4" };
 		enabler.BridgePartsGO = new[] { parts[0], parts[1], parts[4] };
@@ -34,7 +34,7 @@ public class SceneryTests : Scene
 	public void LinksOpenTheStoreOrDeveloperPageOfTheCompany()
 	{
 		Application.bundleIdentifier = "com.example.crane";
-		BtnUrl store = Add<BtnUrl>(Make("Store"));
+		BtnUrl store = Make("Store").AddComponent<BtnUrl>();
 		Application.companyName = "Acme";
 		store.OpenGameURL();
 		Application.companyName = "ValnoNix";
@@ -44,7 +44,7 @@ public class SceneryTests : Scene
 		store.OpenGameURL();
 		Application.companyName = "Acme";
 		store.OpenGameURL();
-		Add<ButtonYouTube>(store.gameObject).OpenUrlYouTube();
+		store.gameObject.AddComponent<ButtonYouTube>().OpenUrlYouTube();
 		Assert.Equal(new[] { "market://details?id=com.example.crane", "http://www.amazon.com/gp/mas/dl/android?p=com.example.crane",
 			"https://play.google.com/store/apps/developer?id=FensaZo", "https://www.youtube.com/channel/CHANNEL_ID_PLACEHOLDER?sub_confirmation=1" }, Engine.Urls);
 	}
@@ -55,7 +55,7 @@ public class SceneryTests : Scene
 		Application.companyName = "Lanridor";
 		Application.productName = "Crane";
 		Application.bundleIdentifier = "com.example.crane";
-		RateAs rate = Add<RateAs>(Make("Rate"));
+		RateAs rate = Make("Rate").AddComponent<RateAs>();
 		rate.starsOn = new GameObject[5];
 		rate.starsOff = new GameObject[5];
 		for (int i = 0; i < 5; i++) (rate.starsOn[i] = Make("On")).SetActive(false);
@@ -75,8 +75,8 @@ public class SceneryTests : Scene
 	public void LoadingCaptionMovesOnInUnscaledTime()
 	{
 		Time.timeScale = 0;
-		UnityEngine.UI.Text text = Add<UnityEngine.UI.Text>(Make("Loading"));
-		LoadingAnim anim = Add<LoadingAnim>(text.gameObject);
+		UnityEngine.UI.Text text = Make("Loading").AddComponent<UnityEngine.UI.Text>();
+		LoadingAnim anim = text.gameObject.AddComponent<LoadingAnim>();
 		anim.texts = new[] { "a", "b", "c" };
 		string shown = "";
 		for (int i = 0; i < 8; i++)
@@ -92,7 +92,7 @@ public class SceneryTests : Scene
 	{
 		Screen.width = 1920;
 		Screen.height = 1080;
-		Resizer resizer = Add<Resizer>(Make("Resizer"));
+		Resizer resizer = Make("Resizer").AddComponent<Resizer>();
 		resizer.btn = new[] { Make("Button", null, new Vector3(30, 5, 0)) };
 		Run(0.02f);
 		Near(new Vector3(40, 5, 0), resizer.btn[0].transform.position);
@@ -108,7 +108,7 @@ public class SceneryTests : Scene
 	[Fact]
 	public void ButtonsShowWhileAnyMenuIsOpen()
 	{
-		ShowHide showHide = Add<ShowHide>(Make("ShowHide"));
+		ShowHide showHide = Make("ShowHide").AddComponent<ShowHide>();
 		showHide.menu = new[] { null, Make("Menu1"), Make("Menu2") };
 		showHide.btn1 = Make("Button1");
 		showHide.btn2 = Make("Button2");
@@ -125,9 +125,9 @@ public class SceneryTests : Scene
 	{
 		GameObject camera = Make("Camera");
 		Shader sepia = new Shader(), twirl = new Shader(), vortex = new Shader();
-		Add<SepiaToneEffect>(camera).shader = sepia;
-		Add<TwirlEffect>(camera).shader = twirl;
-		Add<VortexEffect>(camera).shader = vortex;
+		camera.AddComponent<SepiaToneEffect>().shader = sepia;
+		camera.AddComponent<TwirlEffect>().shader = twirl;
+		camera.AddComponent<VortexEffect>().shader = vortex;
 		Run(0.02f);
 		RenderTexture frame = Engine.Rendered;
 		foreach (Shader shader in new[] { vortex, twirl, sepia })
