@@ -228,12 +228,13 @@ namespace UnityEngine
 		static void Step()
 		{
 			List<Collider> colliders = Colliders();
+			List<Vector3[]> boxes = colliders.ConvertAll(c => c.WorldBox());
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
-					Vector3[] a = colliders[i].WorldBox(), b = colliders[j].WorldBox();
+					Vector3[] a = boxes[i], b = boxes[j];
 					if ((colliders[i].isTrigger || colliders[j].isTrigger) && Enumerable.Range(0, 3).All(k => a[0][k] <= b[1][k] && b[0][k] <= a[1][k]))
 					{
 						now.Add(Tuple.Create(colliders[i], colliders[j]));
