@@ -61,15 +61,17 @@ public class BB_BridgeDisabler : MonoBehaviour
 			}
 			else
 			{
-				// Parts after the current one are hidden, up to the end index from
-				// ClosestBridgeEnd.
+				// Parts after the current one are hidden, up to the end index that ClosestBridgeEnd
+				// gives for the current part; the loop goes on with the part at that end.
+				int end = this.ClosestBridgeEnd(i);
 				i++;
-				while (i < this.ClosestBridgeEnd(i))
+				while (i < end)
 				{
 					Debug.Log("Disabled bridge " + i);
 					this.BridgeParts[i].SetActive(false);
 					i++;
 				}
+				i--;
 			}
 		}
 	}

@@ -7,27 +7,32 @@ public class SceneryTests : Scene
 	[Fact]
 	public void BuiltBridgePartsAndTheirCablesAreShownByTheirStars()
 	{
-		PlayerPrefs.SetInt("ChosenLevel", 3);
-		PlayerPrefs.SetInt("LevelStars0_0_0", 3);
-		PlayerPrefs.SetInt("LevelStars0_0_1", 1);
-		PlayerPrefs.SetInt("LevelStars0_0_4", 3);
-		GameObject[] parts = new GameObject[5], cables = new GameObject[3];
-		for (int i = 0; i < 5; i++) parts[i] = Make("Part" + i);
-		for (int i = 0; i < 3; i++) (cables[i] = Make("Cable" + i)).SetActive(false);
+		PlayerPrefs.SetInt("ChosenLevel", 1);
+		int[] stars = { 3, 0, 3, 0, 3 };
+		string[] names = new string[6];
+		GameObject[] parts = new GameObject[6], cables = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			names[i] = "LevelStars0_" + i / 3 + "_" + i % 3;
+			if (i < 5) PlayerPrefs.SetInt(names[i], stars[i]);
+			parts[i] = Make("Part" + i);
+			(cables[i] = Make("Cable" + i)).SetActive(false);
+		}
 		parts[0].SetActive(false);
 		BB_BridgeDisabler disabler = Make("Bridges").AddComponent<BB_BridgeDisabler>();
 		disabler.BridgeParts = parts;
-		disabler.BridgeNames = new[] { "LevelStars0_0_0", "LevelStars0_0_1", "LevelStars0_0_2", "LevelStars0_0_3", "LevelStars0_0_4" };
-		disabler.BridgeLengths = new int[0];
+		disabler.BridgeNames = names;
+		disabler.BridgeLengths = new[] { 3, 6 };
 		BB_CabelsEnabler enabler = disabler.gameObject.AddComponent<BB_CabelsEnabler>();
 		enabler.Cabels = cables;
-		enabler.BridgePartsReqsForCabels = new[] { "LevelStars0_0_0", "LevelStars0_0_1", "LevelStars0_0_4" };
-		enabler.BridgePartsGO = new[] { parts[0], parts[1], parts[4] };
+		enabler.BridgePartsReqsForCabels = names;
+		enabler.BridgePartsGO = parts;
 		Run(0.08f);
-		Assert.Equal(new[] { false, true, true, true, true }, System.Array.ConvertAll(parts, p => p.activeSelf));
+		Assert.Equal(new[] { false, true, true, true, true, true }, System.Array.ConvertAll(parts, p => p.activeSelf));
 		Run(0.12f);
-		Assert.Equal(new[] { true, false, true, true, false }, System.Array.ConvertAll(parts, p => p.activeSelf));
-		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(cables, c => c.activeSelf));
+		// Bridge 0 is played at level 1: its later part is hidden, bridge 1 keeps its stars.
+		Assert.Equal(new[] { true, true, false, false, true, true }, System.Array.ConvertAll(parts, p => p.activeSelf));
+		Assert.Equal(new[] { true, false, false, false, true, false }, System.Array.ConvertAll(cables, c => c.activeSelf));
 	}
 
 	[Fact]
