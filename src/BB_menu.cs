@@ -160,6 +160,7 @@ public Text moneyText;
 		{
 			money-=ColorCost;
 			PlayerPrefs.SetInt("ColorBought_id=" + index,1);
+			Save();
 		}
 
 		UpdateVehiclesColor();

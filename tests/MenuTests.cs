@@ -74,6 +74,10 @@ public class MenuTests : Scene
 		menu.BTN_BuyColor(10);
 		Assert.Equal(250, menu.money);
 		Assert.False(PlayerPrefs.HasKey("ColorBought_id=10"));
+		// The wallet is saved: a menu started afresh shows it less the colour's cost.
+		BB_menu fresh = Menu();
+		Run(0.02f);
+		Assert.Equal("250", fresh.moneyText.text);
 		Image image = Make("Button").AddComponent<Image>();
 		menu.BTN_ColorizeGrey(image);
 		Assert.Equal(Color.grey, image.color);
