@@ -132,7 +132,7 @@ public class BuildingCraneControl : MonoBehaviour {
 			// The check includes the step about to be taken, so rotation stops before crossing the
 			// limit. With maxangle 60, speed 30 and deltaTime 0.02, rotation runs only while the
 			// angle is below 59.4.
-			if(currentangle>minangle+speedRotBase*Time.deltaTime*i)
+			if(currentangle>minangle-speedRotBase*Time.deltaTime*i)
 			{
 				platformCrane.transform.Rotate(speedRotBase*Time.deltaTime*i,0,0);
 			}
@@ -164,7 +164,7 @@ public class BuildingCraneControl : MonoBehaviour {
 		}
 		if(i<0)
 		{
-			if(currentanglea>minanglea+speedRotBase*Time.deltaTime*i)
+			if(currentanglea>minanglea-speedRotBase*Time.deltaTime*i)
 			{
 					hookBase.transform.Rotate(0,speedRotBase*Time.deltaTime*i,0);
 			}

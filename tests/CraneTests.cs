@@ -140,7 +140,9 @@ public class CraneTests : Scene
 		bcc.speedMoveHook = 1;
 		bcc.minRopeScale = 0.5f;
 		bcc.maxRopeScale = 3;
+		bcc.minangle = -20;
 		bcc.maxangle = 60;
+		bcc.minanglea = -30;
 		Run(0.02f);
 		bcc.SetHook(1);
 		Run(4);
@@ -156,6 +158,14 @@ public class CraneTests : Scene
 		bcc.SetCrane(1);
 		Run(4);
 		Assert.InRange(bcc.platformCrane.transform.localEulerAngles.x, 59.4f, 60);
+		// Held past the lower limits, the platform and the hook base stop inside them.
+		bcc.SetCrane(-1);
+		bcc.SetHookBase(-1);
+		Run(4);
+		bcc.SetCrane(0);
+		bcc.SetHookBase(0);
+		Assert.InRange(bcc.platformCrane.transform.localEulerAngles.x, 340, 340.6f);
+		Assert.InRange(bcc.hookBase.transform.localEulerAngles.y, 330, 330.6f);
 		for (int i = 0; i < 50; i++) bcc.MoveBase(0);
 		Near(new Vector3(5, 0, 0), bcc.baseCrane.transform.position);
 		for (int i = 0; i < 100; i++) bcc.MoveBase(0);
