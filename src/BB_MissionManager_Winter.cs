@@ -370,6 +370,7 @@ public void ButtonBackToMenu()
 
     //считаем смещение детали для корректного положения болванки
     Bounds b = SinglePiece.GetComponent<MeshFilter>().mesh.bounds;
+    SinglePiece.transform.Translate(-b.center * 0.0075f, Space.Self);
     SinglePiece.transform.Translate(Crane.transform.up * 15 + Vector3.up * 2f, Space.World);
 
     Targets[0].GetComponent<Renderer>().material.mainTexture = RedTexture;

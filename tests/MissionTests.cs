@@ -130,9 +130,9 @@ public class MissionTests : Scene
 		BB_HookPosition hp = Hook<BB_GrabPiece_Winter>(mm);
 		Run(0.02f);
 		CheckFirstTarget(mm.SinglePiece);
-		Near(new Vector3(10, 17, 0), mm.SinglePiece.transform.position);
+		// Each copy, the first too, is set off by its mesh centre.
+		Near(new Vector3(10, 15.5f, 0), mm.SinglePiece.transform.position);
 		Carry(mm, t0, () => hp.Offset, 0.75f);
-		// The next copy is set off by its mesh centre.
 		Near(new Vector3(10, 16.5f, 0), mm.SinglePiece.transform.position);
 		Carry(mm, t1, () => hp.Offset, 0.75f);
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelStars1_0_0"));
