@@ -147,7 +147,7 @@ public class BuildingCraneControl : MonoBehaviour {
 	}
 	public void RotateHook(int i)
 	{
-		hook.transform.Rotate(0,0,speedRotBase*Time.deltaTime*i);
+		hook.transform.Rotate(0,0,SpeedRotHook*Time.deltaTime*i);
 	}
 	public void RotateHookBase(int i)
 	{
