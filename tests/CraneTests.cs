@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5-10, 26 and 27: the cranes, the hook, the rope, the camera and the digger, driven over frames.</summary>
+/// <summary>The cranes, the hook, the rope, the camera and the digger, driven over frames.</summary>
 public class CraneTests : Scene
 {
 	static GameObject Box(Vector3 position, int layer)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 12-18: the menu scene, started by frames and driven by its buttons.</summary>
+/// <summary>The menu scene, started by frames and driven by its buttons.</summary>
 public class MenuTests : Scene
 {
 	/// <summary>The menu with the start-up prefab that brings the ad and analytics services.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-4: missions won by carrying pieces on the hook, each contact made by the physics step.</summary>
+/// <summary>Missions won by carrying pieces on the hook, each contact made by the physics step.</summary>
 public class MissionTests : Scene
 {
 	GameObject crane, t0, t1;

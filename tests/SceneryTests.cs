@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 and 19-25: built bridges, links, rating, loading caption, resize, show/hide and image effects.</summary>
+/// <summary>Built bridges, links, rating, loading caption, resize, show/hide and image effects.</summary>
 public class SceneryTests : Scene
 {
 	[Fact]
