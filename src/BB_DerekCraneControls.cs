@@ -31,27 +31,27 @@ public class BB_DerekCraneControls : MonoBehaviour
 	{
 		this.VertHook = CrossPlatformInputManager.GetAxis("VerticalHookPosition");
 		// The hook moves at 10 units/s between y 10 and 24.6.
-		if (((this.VertHook > 0f && this.Hook.transform.position.y < 24.6f) || (this.VertHook < 0f && this.Hook.transform.position.y > 10f)) && (this.VertHook > 0f || (this.VertHook < 0f && this.Hook.transform.position.y > 10f)))
+		if ((this.VertHook > 0f && this.Hook.transform.position.y < 24.6f) || (this.VertHook < 0f && this.Hook.transform.position.y > 10f))
 		{
 			this.Hook.transform.Translate(Vector3.up * this.VertHook * Time.deltaTime * 10f, Space.World);
 		}
 		// The upward ray starts Offset below the hook, and layer 13 colliders it hits lift the
 		// hook.
-		RaycastHit[] array = Physics.RaycastAll(this.Hook.transform.position - Vector3.up * this.Offset, Vector3.up, 100f);
-		RaycastHit[] array2 = Physics.RaycastAll(base.transform.position, Vector3.down, 100f);
+		RaycastHit[] hitsMin = Physics.RaycastAll(this.Hook.transform.position - Vector3.up * this.Offset, Vector3.up, 100f);
+		RaycastHit[] hitsMax = Physics.RaycastAll(base.transform.position, Vector3.down, 100f);
 		// Set when a layer 14 collider lies below the crane. While it is set, layer 13 hits no
 		// longer lift the hook.
 		this.PlacedPiece = false;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < hitsMax.Length; i++)
 		{
-			if (array2[i].collider.gameObject.layer == 14)
+			if (hitsMax[i].collider.gameObject.layer == 14)
 			{
 				this.PlacedPiece = true;
 			}
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int i = 0; i < hitsMin.Length; i++)
 		{
-			if (array[j].collider.gameObject.layer == 13 && !this.PlacedPiece)
+			if (hitsMin[i].collider.gameObject.layer == 13 && !this.PlacedPiece)
 			{
 				// The lift is applied once per hit, so several layer 13 colliders raise the hook
 				// further in one frame.
@@ -74,16 +74,16 @@ public class BB_DerekCraneControls : MonoBehaviour
 		{
 			base.transform.Translate(Vector3.left * this.Moving * Time.deltaTime, Space.World);
 		}
-		for (int k = 0; k < this.Wheels.Length; k++)
+		for (int i = 0; i < this.Wheels.Length; i++)
 		{
-			this.Wheels[k].transform.Rotate(Vector3.forward * this.Moving * Time.deltaTime * 40f, Space.World);
+			this.Wheels[i].transform.Rotate(Vector3.forward * this.Moving * Time.deltaTime * 40f, Space.World);
 		}
-		for (int l = 0; l < this.TracksRight.Length; l++)
+		for (int i = 0; i < this.TracksRight.Length; i++)
 		{
 			// TracksLeft needs at least as many entries as TracksRight. The two offsets move in
 			// opposite directions.
-			this.TracksRight[l].GetComponent<MeshRenderer>().material.mainTextureOffset -= new Vector2(0f, this.Moving * Time.deltaTime);
-			this.TracksLeft[l].GetComponent<MeshRenderer>().material.mainTextureOffset += new Vector2(0f, this.Moving * Time.deltaTime);
+			this.TracksRight[i].GetComponent<MeshRenderer>().material.mainTextureOffset -= new Vector2(0f, this.Moving * Time.deltaTime);
+			this.TracksLeft[i].GetComponent<MeshRenderer>().material.mainTextureOffset += new Vector2(0f, this.Moving * Time.deltaTime);
 		}
 	}
 }
