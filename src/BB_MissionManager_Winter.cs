@@ -98,7 +98,7 @@ public void PiecePlaced()
 
             //Создаём болванку, которая будет видна, когда есть цель
             SinglePiece = Instantiate(Targets[CurrentTarget],Crane.transform.position,
-                                      Targets[CurrentTarget].transform.rotation) as GameObject;
+                                      Targets[CurrentTarget].transform.rotation);
 
             //считаем смещение детали для корректного положения болванки
             Bounds b = SinglePiece.GetComponent<MeshFilter>().mesh.bounds;
@@ -363,7 +363,7 @@ public void ButtonBackToMenu()
     Targets[0].SetActive(true);
 
     //Создаём болванку, которая будет видна, когда есть цель
-    SinglePiece = Instantiate(Targets[0], Crane.transform.position, Targets[0].transform.rotation) as GameObject;
+    SinglePiece = Instantiate(Targets[0], Crane.transform.position, Targets[0].transform.rotation);
 
     //лаер новой цели, в настройках физики этот слой не сталкивается с положенными частями
     Targets[0].gameObject.layer = 14;

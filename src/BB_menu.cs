@@ -172,7 +172,7 @@ public Text moneyText;
 		{
 			int upgrade_level=PlayerPrefs.GetInt("upgradeid=" + i, 0);
 			// The bar fills in eighths, so 4 upgrades fill half of it.
-			Bars[i].fillAmount=(float)upgrade_level/(float)BarsTotal;
+			Bars[i].fillAmount=(float)upgrade_level/BarsTotal;
 			if(upgrade_level<BarsTotal)
 			{
 				UpgradeCostText[i].text=UpgradeCosts[upgrade_level].ToString();
