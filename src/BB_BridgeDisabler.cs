@@ -24,15 +24,7 @@ public class BB_BridgeDisabler : MonoBehaviour
 		this.CurrentBridge = PlayerPrefs.GetInt("ChosenBridge");
 		this.CurrentLevel = PlayerPrefs.GetInt("ChosenLevel");
 		// Location 1, bridge 2, level 3 gives the key "LevelStars1_2_3".
-		this.CurrentBridgeName = string.Concat(new object[]
-		{
-			"LevelStars",
-			this.CurrentLocation,
-			"_",
-			this.CurrentBridge,
-			"_",
-			this.CurrentLevel
-		});
+		this.CurrentBridgeName = "LevelStars" + this.CurrentLocation + "_" + this.CurrentBridge + "_" + this.CurrentLevel;
 		// Runs at 0.1 s. BB_CabelsEnabler checks at 0.12 s and reads the activeSelf state set
 		// here, so this order matters.
 		base.Invoke("Disabler", 0.1f);

@@ -37,10 +37,7 @@ public class RateAs : MonoBehaviour
 	/// </summary>
 	private string GetEmail()
 	{
-		string empty = string.Empty;
-		empty = Application.companyName;
-		empty = empty.ToLower().Trim();
-		switch (empty)
+		switch (Application.companyName.ToLower().Trim())
 		{
 		case "dorsatix":
 			return "feedback.a@mail.example";
@@ -100,15 +97,7 @@ public class RateAs : MonoBehaviour
 			// Ratings 0 to 3 open a mail draft; 4 and 5 open the store page.
 			if (n < 4)
 			{
-				Application.OpenURL(string.Concat(new string[]
-				{
-					"mailto:",
-					this.GetEmail(),
-					"?subject=",
-					Application.productName,
-					"&body=I rate this game at ",
-					n.ToString()
-				}));
+				Application.OpenURL("mailto:" + this.GetEmail() + "?subject=" + Application.productName + "&body=I rate this game at " + n.ToString());
 			}
 			else
 			{
