@@ -15,7 +15,7 @@ public class BtnUrl : MonoBehaviour
 		// bundle id; all others get the Android market page.
 		if (!this.isMoreGames)
 		{
-			if (Application.companyName != "ValnoNix" && Application.companyName != "ValnoNix")
+			if (Application.companyName != "ValnoNix")
 			{
 				Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
 			}

@@ -92,7 +92,7 @@ public class RateAs : MonoBehaviour
 			this.starsOn[j].SetActive(false);
 			this.starsOff[j].SetActive(true);
 		}
-		if (Application.companyName != "ValnoNix" && Application.companyName != "ValnoNix")
+		if (Application.companyName != "ValnoNix")
 		{
 			// Ratings 0 to 3 open a mail draft; 4 and 5 open the store page.
 			if (n < 4)
