@@ -69,14 +69,14 @@ public class BB_BridgeDisabler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the first BridgeLengths entry greater than q, or the name count if none is.
+	/// Returns the first BridgeLengths entry greater than part, or the name count if none is.
 	/// BridgeLengths is read as ascending end indices.
 	/// </summary>
-	private int ClosestBridgeEnd(int q)
+	private int ClosestBridgeEnd(int part)
 	{
 		for (int i = 0; i < this.BridgeLengths.Length; i++)
 		{
-			if (q < this.BridgeLengths[i])
+			if (part < this.BridgeLengths[i])
 			{
 				Debug.Log(this.BridgeLengths[i]);
 				return this.BridgeLengths[i];

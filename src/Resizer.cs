@@ -4,19 +4,19 @@ public class Resizer : MonoBehaviour
 {
 	public GameObject[] btn;
 
-	private Vector3[] vbtn;
+	private Vector3[] btnPositions;
 
-	private float cw;
+	private float screenWidth;
 
-	private float ch;
+	private float screenHeight;
 
-	private float ck;
+	private float screenAspect;
 
 	public float w = 4f;
 
 	public float h = 3f;
 
-	private float k = 1f;
+	private float designAspect = 1f;
 
 	/// <summary>
 	/// Scales each button's x by screen aspect over design aspect. With w:h 4:3 on a 16:9 screen, x
@@ -24,24 +24,24 @@ public class Resizer : MonoBehaviour
 	/// </summary>
 	public void ResizeGUI()
 	{
-		this.k = this.w / this.h;
-		this.cw = Screen.width;
-		this.ch = Screen.height;
-		this.ck = this.cw / this.ch;
+		this.designAspect = this.w / this.h;
+		this.screenWidth = Screen.width;
+		this.screenHeight = Screen.height;
+		this.screenAspect = this.screenWidth / this.screenHeight;
 		for (int i = 0; i < this.btn.Length; i++)
 		{
-			this.btn[i].transform.position = new Vector3(this.vbtn[i].x * this.ck / this.k, this.vbtn[i].y, this.vbtn[i].z);
+			this.btn[i].transform.position = new Vector3(this.btnPositions[i].x * this.screenAspect / this.designAspect, this.btnPositions[i].y, this.btnPositions[i].z);
 		}
 	}
 
 	public void Awake()
 	{
-		this.vbtn = new Vector3[this.btn.Length];
+		this.btnPositions = new Vector3[this.btn.Length];
 		for (int i = 0; i < this.btn.Length; i++)
 		{
 			// Positions are captured once, so repeated resizes scale from the originals and do not
 			// compound.
-			this.vbtn[i] = this.btn[i].transform.position;
+			this.btnPositions[i] = this.btn[i].transform.position;
 		}
 		this.ResizeGUI();
 	}

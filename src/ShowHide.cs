@@ -8,7 +8,7 @@ public class ShowHide : MonoBehaviour
 
 	public GameObject btn2;
 
-	private bool b;
+	private bool anyMenuActive;
 
 	private int i;
 
@@ -18,15 +18,15 @@ public class ShowHide : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		this.b = false;
-		foreach (GameObject gameObject in this.menu)
+		this.anyMenuActive = false;
+		foreach (GameObject menuEntry in this.menu)
 		{
-			if (gameObject != null && gameObject.activeSelf)
+			if (menuEntry != null && menuEntry.activeSelf)
 			{
-				this.b = true;
+				this.anyMenuActive = true;
 			}
 		}
-		if (this.b)
+		if (this.anyMenuActive)
 		{
 			if (!this.btn1.activeSelf)
 			{
